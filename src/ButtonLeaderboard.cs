@@ -1,0 +1,141 @@
+using UnityEngine;
+
+public class ButtonLeaderboard : MonoBehaviour 
+{
+	const string LEADERBOARD_NAME = "leaderboard_highscore";
+	const string LEADERBOARD_ID = "LEADERBOARD_ID_PLACEHOLDER";
+
+	public GameObject playerDisplay;
+	public GameObject playerDisplay2;
+	public GameObject playerName;
+	public GameObject playerScore;
+	public GameObject GUIObj;
+	public UILabel bxh;
+
+
+	GooglePlayerTemplate playerGoogle;
+	GPLeaderBoard gpLeaderBoard;
+	GPScore gpScoreGobal;
+	GPScore gpScoreFriends;
+
+	public Texture2D playerTextureIcon;
+	public Texture2D playerTextureImage;
+	/// <summary>
+	/// Frame counter, used only as the prefix of the debug text.
+	/// </summary>
+	float i = 1;
+
+	bool isLoadPlayer;
+	bool isLoadLeaderboard;
+	bool isLoadIcon;
+	bool isLoadImage;
+	
+	#region MonoBehaviour function
+	void Start()
+	{
+		if (GooglePlayConnection.state != GPConnectionState.STATE_CONNECTED) 
+		{
+			SA_Singleton<GooglePlayConnection>.instance.connect();
+		}
+	}
+
+	void Update()
+	{
+		i ++;
+		// Both are re-read every frame, and each later step waits until its value is non-null.
+		playerGoogle = SA_Singleton<GooglePlayManager>.instance.player;
+		gpLeaderBoard = SA_Singleton<GooglePlayManager>.instance.GetLeaderBoard(LEADERBOARD_ID);
+		if (playerGoogle != null) 
+		{
+			playerTextureIcon = playerGoogle.icon;
+			playerTextureImage = playerGoogle.image;
+		}
+
+		// Runs once: the flag stops repeated label writes and repeated icon and image load
+		// requests.
+		if (playerGoogle != null && !isLoadPlayer) 
+		{
+			SLDebug.STTEXT = i.ToString() +" Name: " + playerGoogle.name + "\nHas Icon Image: " + playerGoogle.hasIconImage 
+							+ ". Has HiRes Image: " + playerGoogle.hasHiResImage + "----\nIcon Image Url: " + playerGoogle.iconImageUrl
+							+ ". Hires Image Url: " + playerGoogle.hiResImageUrl + "\n";
+
+			showPlayer();
+			isLoadPlayer = true;
+			playerGoogle.LoadIcon();
+			playerGoogle.LoadImage();
+		}
+
+		// This reads playerGoogle.playerId, so the player must already be present when the board
+		// first appears.
+		if (gpLeaderBoard != null && !isLoadLeaderboard) 
+		{
+			
+			gpScoreGobal = gpLeaderBoard.GetScoreByPlayerId(playerGoogle.playerId, GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL);
+			gpScoreFriends = gpLeaderBoard.GetScoreByPlayerId(playerGoogle.playerId, GPBoardTimeSpan.ALL_TIME, GPCollectionType.FRIENDS);
+			isLoadLeaderboard = true;
+			SLDebug.STTEXT += ". Score Gobal " + gpScoreGobal.score + ". Score Friends " + gpScoreFriends.score + "----";
+		}
+
+		// The textures are copied from the player each frame above; each sprite is built once, on
+		// the first frame its texture is non-null.
+		if (!isLoadIcon) 
+		{
+			if (playerTextureIcon != null) 
+			{
+				LoadIcon();
+				isLoadIcon = true;
+			}
+		}
+
+		if (!isLoadImage) 
+		{
+			if (playerTextureImage != null) 
+			{
+				LoadImage();
+				isLoadImage = true;
+			}
+		}
+	}
+	#endregion
+
+	public void LeaderBoardClick()
+	{
+		// The stored turbo best is submitted first, then the native leaderboard UI opens.
+		SA_Singleton<GooglePlayManager>.instance.submitScoreById(LEADERBOARD_ID, StUserInfo.BestScoreTurbo);
+        SA_Singleton<GooglePlayManager>.instance.showLeaderBoardById(LEADERBOARD_ID);
+    }
+
+	public void showPlayer()
+	{
+		if (playerGoogle != null) 
+		{
+			UILabel nametxt = playerName.GetComponent<UILabel>();
+			nametxt.text = playerGoogle.name;
+
+			UILabel scoretxt = playerScore.GetComponent<UILabel>();
+			scoretxt.text = StUserInfo.BestScoreTurbo.ToString();
+		}
+	}
+
+	public void LoadIcon()
+	{
+		UI2DSprite sp = playerDisplay.GetComponent<UI2DSprite>();
+
+		// The rect is fixed at 376x376 from the texture origin, so the icon texture must be at
+		// least that size.
+		Sprite newSprite = Sprite.Create(playerGoogle.icon, new Rect(0, 0, 
+		                                                               376, 376), Vector2.zero);
+		sp.sprite2D = newSprite;
+	}
+
+	public void LoadImage()
+	{
+		UI2DSprite sp = playerDisplay2.GetComponent<UI2DSprite>();
+		
+		// The rect is fixed at 96x96 from the texture origin, so the image texture must be at
+		// least that size.
+		Sprite newSprite = Sprite.Create(playerGoogle.image, new Rect(0, 0, 
+		                                                               96, 96), Vector2.zero);
+		sp.sprite2D = newSprite;
+	}
+}
