@@ -170,6 +170,7 @@ public class HeartBar : Singleton<HeartBar>
                 int addHeartActual = Mathf.Min(addheart, remainHeart);
                 StUserInfo.Heart += addHeartActual;
             }
+            StUserDateTime.TickHeart = 0;
         }
     }
 

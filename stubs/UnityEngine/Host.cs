@@ -76,6 +76,32 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The scene's live objects, each root followed by what is below it.</summary>
+        public static List<GameObject> SceneObjects
+        {
+            get
+            {
+                List<GameObject> list = new List<GameObject>();
+                foreach (GameObject go in objects)
+                {
+                    if (!go.destroyed && go.transform.parent == null)
+                    {
+                        AddTree(go, list);
+                    }
+                }
+                return list;
+            }
+        }
+
+        static void AddTree(GameObject go, List<GameObject> list)
+        {
+            list.Add(go);
+            for (int i = 0; i < go.transform.childCount; i++)
+            {
+                AddTree(go.transform.GetChild(i).gameObject, list);
+            }
+        }
+
         internal static Object[] Assets(string path)
         {
             List<Object> list;
