@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Base for scripts with one instance in the scene: Instance is the live one, or a new object
-/// holding one when the scene has none. It is not kept across scenes.
+/// Base for scripts with one instance in the scene: Instance is the live one (kept from its Awake,
+/// so it is found while hidden), or a new object holding one when the scene has none. It is not
+/// kept across scenes.
 /// </summary>
 public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 {
@@ -23,5 +24,10 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
             }
             return _instance;
         }
+    }
+
+    void Awake()
+    {
+        _instance = this as T;
     }
 }
