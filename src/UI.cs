@@ -138,20 +138,17 @@ public class UI : MonoBehaviour {
 	}
 	ButtonItem t = null;
 	/// <summary>
-	/// current_type is overwritten each time, so a click on any button uses the type of the last
-	/// button added.
+	/// Lists the button so Reset removes it; a click on it uses its own item.
 	/// </summary>
 	public ButtonItem AddButton(ItemType item){
-		current_type = item;
 		t = ButtonItemHolder.CreateButton(item);
-		t.onClickUse += CLick;
+		list_buttons.Add(t.gameObject);
+		t.onClickUse += delegate { CLick(item); };
 		return t;
 	}
 
-	ItemType current_type;
-	public void CLick()
+	public void CLick(ItemType ITEM_TYPE)
     {
-		ItemType ITEM_TYPE = current_type;
 		I.Reset();
 
 		StUserItems.useItem(ITEM_TYPE);

@@ -106,6 +106,8 @@ namespace UnityEngine
     public static class Physics2D
     {
         const float Touch = 0.001f;
+        /// <summary>How far a body may have sunk into a top and still be lifted onto it.</summary>
+        const float Sink = 0.05f;
 
         public static Vector2 gravity = new Vector2(0, -9.81f);
 
@@ -167,7 +169,7 @@ namespace UnityEngine
                     {
                         Box box = own[i].WorldBox();
                         Box top = g.WorldBox();
-                        if (box.OverlapX(top) > Touch && box.minY < top.maxY && bottoms[i] >= top.maxY - Touch)
+                        if (box.OverlapX(top) > Touch && box.minY < top.maxY && bottoms[i] >= top.maxY - Sink)
                         {
                             // Rests on the top.
                             body.transform.position = body.transform.position + new Vector3(0, top.maxY - box.minY, 0);
