@@ -8,7 +8,7 @@ using Xunit;
 /// <summary>
 /// Each test starts from a reset engine, empty PlayerPrefs and the example's scenes.
 /// </summary>
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
     protected GameTest()
     {
@@ -16,6 +16,12 @@ public abstract class GameTest
         Host.Reset();
         StUserDateTime.IsTickHeart = false;
         Scenes.Register();
+    }
+
+    /// <summary>A script that threw, or a message or scene that could not be delivered, fails the test.</summary>
+    public void Dispose()
+    {
+        Assert.Empty(Host.Errors);
     }
 
     /// <summary>Loads a scene and runs its first frame.</summary>

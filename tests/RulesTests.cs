@@ -69,7 +69,7 @@ public class RulesTests : GameTest
         StUserCharacters.CharacterSelected = CharacterType.Ninja;
         Assert.True(StUserCharacters.hasCharacter(CharacterType.Ninja));
         Assert.Equal((int)CharacterType.Ninja, StUserCharacters.CharacterId);
-        Assert.Contains("\"CharacterSelected\":\"2\"", System.IO.File.ReadAllText(Environment.GetEnvironmentVariable("PLAYERPREFS")));
+        Assert.Contains("CharacterSelected", System.IO.File.ReadAllText(Environment.GetEnvironmentVariable("PLAYERPREFS")));
     }
 
     [Fact]

@@ -7,13 +7,11 @@ public delegate void EventHandlerFunction(CEvent e);
 
 public class CEvent
 {
-    public string name { get; private set; }
     public object data { get; private set; }
     public EventDispatcher dispatcher { get; private set; }
 
-    public CEvent(string name, object data, EventDispatcher dispatcher)
+    public CEvent(object data, EventDispatcher dispatcher)
     {
-        this.name = name;
         this.data = data;
         this.dispatcher = dispatcher;
     }
@@ -44,7 +42,7 @@ public class EventDispatcher : MonoBehaviour
     {
         if (listeners.ContainsKey(eventName))
         {
-            CEvent e = new CEvent(eventName, data, this);
+            CEvent e = new CEvent(data, this);
             foreach (EventHandlerFunction handler in listeners[eventName].ToArray())
             {
                 handler(e);
