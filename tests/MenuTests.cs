@@ -184,6 +184,8 @@ public class MenuTests : GameTest
         Host.Run(0.1f);
         Assert.Null(GameObject.Find("LeaderboardGlobal"));
         Assert.Equal(12, GameObject.Find("LeaderboardFriends").transform.childCount);
+        Click("LeaderboardFriends", "swapSpriteButtonLB");
+        Assert.Equal("tab_normal", GameObject.Find("TabGlobal").GetComponent<UI2DSprite>().sprite2D.name);
 
         Assert.Equal("Player", Text("lblPlayerName"));
         Assert.Equal("500", Text("lblPlayerScore"));
