@@ -18,7 +18,7 @@ public class MobileNativeDialog : EventDispatcher
 
     public MobileNativeDialog(string title, string message)
     {
-        Debug.Log(string.Format("dialog: {0} {1} (answer yes|no)", title, message).Trim());
+        Debug.Log(("dialog: " + title + " ").TrimEnd() + " " + message + " (answer yes|no)");
         open = this;
     }
 
