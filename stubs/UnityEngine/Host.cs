@@ -14,7 +14,7 @@ namespace UnityEngine
 
         static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static Dictionary<string, List<Object>> assets = new Dictionary<string, List<Object>>();
-        static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static List<Routine> routines = new List<Routine>();
 
         internal static List<GameObject> objects = new List<GameObject>();
@@ -287,7 +287,7 @@ namespace UnityEngine
 
         static MethodInfo Find(Type type, string name, int arguments)
         {
-            string key = type.FullName + "." + name + "/" + arguments;
+            (Type, string, int) key = (type, name, arguments);
             MethodInfo found;
             if (!methods.TryGetValue(key, out found))
             {

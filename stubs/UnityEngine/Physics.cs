@@ -137,13 +137,14 @@ namespace UnityEngine
                 }
             }
             Dictionary<Collider2D, Rigidbody2D> owner = new Dictionary<Collider2D, Rigidbody2D>();
-            List<Collider2D> ground = new List<Collider2D>();
+            List<Box> ground = new List<Box>();
             foreach (Collider2D c in colliders)
             {
                 owner[c] = c.Body();
                 if (owner[c] == null && !c.isTrigger)
                 {
-                    ground.Add(c);
+                    // Colliders with no body never move in this step, so their boxes are taken once.
+                    ground.Add(c.WorldBox());
                 }
             }
             foreach (Rigidbody2D body in bodies)
@@ -153,7 +154,7 @@ namespace UnityEngine
             SendContacts(colliders, owner);
         }
 
-        static void Move(Rigidbody2D body, List<Collider2D> own, List<Collider2D> ground, float dt)
+        static void Move(Rigidbody2D body, List<Collider2D> own, List<Box> ground, float dt)
         {
             Vector2 v = body.velocity;
             v.x += (body.force.x / body.mass + gravity.x * body.gravityScale) * dt;
@@ -165,15 +166,15 @@ namespace UnityEngine
             {
                 for (int i = 0; i < own.Count; i++)
                 {
-                    foreach (Collider2D g in ground)
+                    Box box = own[i].WorldBox();
+                    foreach (Box top in ground)
                     {
-                        Box box = own[i].WorldBox();
-                        Box top = g.WorldBox();
                         if (box.OverlapX(top) > Touch && box.minY < top.maxY && bottoms[i] >= top.maxY - Sink)
                         {
                             // Rests on the top.
                             body.transform.position = body.transform.position + new Vector3(0, top.maxY - box.minY, 0);
                             v.y = 0;
+                            box = own[i].WorldBox();
                         }
                     }
                 }
