@@ -125,13 +125,7 @@ namespace UnityEngine
             }
             string name = pendingScene;
             pendingScene = null;
-            foreach (GameObject go in objects.ToArray())
-            {
-                if (!go.destroyed && go.transform.parent == null && !go.kept)
-                {
-                    DestroyNow(go);
-                }
-            }
+            DestroyRoots(false);
             Physics2D.contacts.Clear();
             loadedScene = name;
             deferAwake++;
@@ -206,13 +200,7 @@ namespace UnityEngine
         /// <summary>Destroys every object, forgets scenes and assets and clears time, input and saved prefs.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects.ToArray())
-            {
-                if (!go.destroyed && go.transform.parent == null)
-                {
-                    DestroyNow(go);
-                }
-            }
+            DestroyRoots(true);
             objects.Clear();
             scenes.Clear();
             assets.Clear();
@@ -428,6 +416,18 @@ namespace UnityEngine
                 }
             }
             objects.RemoveAll(go => go.destroyed);
+        }
+
+        /// <summary>Every root and what is below it; those DontDestroyOnLoad kept too, when all.</summary>
+        static void DestroyRoots(bool all)
+        {
+            foreach (GameObject go in objects.ToArray())
+            {
+                if (!go.destroyed && go.transform.parent == null && (all || !go.kept))
+                {
+                    DestroyNow(go);
+                }
+            }
         }
 
         internal static void DestroyNow(Object o)
