@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
@@ -13,7 +14,7 @@ public static class Program
         Scenes.Register();
         Host.LoadScene("StartGame");
         Host.Step();
-        Console.WriteLine("Commands: show, click OBJECT METHOD, tap left|right, hold left|right, release, key escape, wait SECONDS, answer yes|no, quit");
+        Console.WriteLine("Commands: show, click OBJECT METHOD [N], tap left|right, hold left|right, release, key escape, wait SECONDS, answer yes|no, quit");
         string line;
         while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
         {
@@ -39,7 +40,8 @@ public static class Program
             case "show":
                 return Show();
             case "click":
-                GameObject target = GameObject.Find(arg) ?? GameObject.Find(arg + "(Clone)");
+                int nth;
+                GameObject target = Active(arg, words.Length > 3 && int.TryParse(words[3], out nth) ? nth : 1);
                 if (target == null || words.Length < 3)
                 {
                     return "no active object " + arg;
@@ -75,12 +77,35 @@ public static class Program
         return "unknown command " + words[0];
     }
 
-    /// <summary>The scene's name and every active label's object (under its parent) and text.</summary>
+    /// <summary>The nth (from 1) active object so named, or else named name(Clone), in scene order.</summary>
+    static GameObject Active(string name, int nth)
+    {
+        foreach (string each in new string[] { name, name + "(Clone)" })
+        {
+            List<GameObject> found = Host.SceneObjects.FindAll(go => go.name == each && go.activeInHierarchy);
+            if (found.Count > 0)
+            {
+                return nth >= 1 && nth <= found.Count ? found[nth - 1] : null;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// The scene's name, every active label's object (under its parent) and text, and each active
+    /// item button, numbered as click finds it, with its icon's sprite.
+    /// </summary>
     public static string Show()
     {
         string text = "scene " + Application.loadedLevelName;
+        int buttons = 0;
         foreach (GameObject go in Host.SceneObjects)
         {
+            ButtonItem button = go.GetComponent<ButtonItem>();
+            if (button != null && go.activeInHierarchy)
+            {
+                text += Environment.NewLine + "  " + go.name + " " + ++buttons + ": " + button.spIcon.sprite2D.name;
+            }
             UILabel label = go.GetComponent<UILabel>();
             if (label != null && go.activeInHierarchy)
             {

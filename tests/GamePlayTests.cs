@@ -57,11 +57,6 @@ public class GamePlayTests : GameTest
         get { return Host.SceneObjects.Select(go => go.GetComponent<ButtonItem>()).Where(b => b != null).ToArray(); }
     }
 
-    static ButtonItem ButtonFor(ItemType type)
-    {
-        return Buttons.First(b => b.spIcon.sprite2D.name == IconShopManager.getSpriteName(type));
-    }
-
     [Fact]
     public void AClassicPlaySpendsAHeartAndWithNoneLeftOffersTheHeartShop()
     {
@@ -260,23 +255,21 @@ public class GamePlayTests : GameTest
         Click("ButtonPlay", "onClickClassic");
         Host.Run(0.5f);
         Fall();
-        Assert.Equal(new[] { "UI_icon2_5", "UI_icon2_6" }, Buttons.Select(b => b.spIcon.sprite2D.name));
+        Assert.Contains("ButtonItem(Clone) 1: UI_icon2_5" + System.Environment.NewLine + "  ButtonItem(Clone) 2: UI_icon2_6", Program.Show());
         Assert.False(GameObject.Find("EndGameContent"));
 
-        ButtonFor(ItemType.LifeRelay).onClicKBtn();
-        Host.Step();
-        Assert.False(StUserItems.canUse(ItemType.LifeRelay));
-        Assert.True(StUserItems.canUse(ItemType.FinalRush));
+        Assert.Equal("ok", Program.Run(new[] { "click", "ButtonItem", "onClicKBtn", "2" }));
+        Assert.False(StUserItems.canUse(ItemType.FinalRush));
+        Assert.True(StUserItems.canUse(ItemType.LifeRelay));
         Assert.False(GamePlay.IS_END_GAME);
-        Assert.Contains(Skill.FLY, Skills);
+        Assert.Contains(Skill.FLY_LAST, Skills);
         Assert.Empty(Buttons);
 
         StartRun();
         Fall();
-        ButtonFor(ItemType.FinalRush).onClicKBtn();
-        Host.Step();
-        Assert.False(StUserItems.canUse(ItemType.FinalRush));
-        Assert.Contains(Skill.FLY_LAST, Skills);
+        Click("ButtonItem", "onClicKBtn");
+        Assert.False(StUserItems.canUse(ItemType.LifeRelay));
+        Assert.Contains(Skill.FLY, Skills);
 
         StUserItems.addItems((int)ItemType.LifeRelay, 1);
         StartRun();

@@ -86,6 +86,7 @@ public class MenuTests : GameTest
         Assert.Equal(5000, StUserInfo.Coin);
         Assert.Equal(5, StUserInfo.Diamond);
         Assert.Equal("5000", Text("lblGold"));
+        Assert.Equal("5", Text("lblDiamond"));
         Assert.Equal("You spent 45 Diamonds on 5,000 Coins", Text("lblAlert"));
 
         Click("ItemCoin1", "onClickBuy");
