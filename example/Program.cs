@@ -99,15 +99,15 @@ public static class Program
     {
         string text = "scene " + Application.loadedLevelName;
         int buttons = 0;
-        foreach (GameObject go in Host.SceneObjects)
+        foreach (GameObject go in Host.SceneObjects.FindAll(go => go.activeInHierarchy))
         {
             ButtonItem button = go.GetComponent<ButtonItem>();
-            if (button != null && go.activeInHierarchy)
+            if (button != null)
             {
                 text += Environment.NewLine + "  " + go.name + " " + ++buttons + ": " + button.spIcon.sprite2D.name;
             }
             UILabel label = go.GetComponent<UILabel>();
-            if (label != null && go.activeInHierarchy)
+            if (label != null)
             {
                 string parent = go.transform.parent == null ? string.Empty : go.transform.parent.name + "/";
                 text += Environment.NewLine + "  " + parent + go.name + ": " + label.text;

@@ -40,12 +40,13 @@ public class StUtil
         List<int> result = new List<int>();
         foreach (string value in values)
         {
-            if (string.IsNullOrEmpty(value.Trim()))
+            string trimmed = value.Trim();
+            if (trimmed.Length == 0)
             {
                 continue;
             }
             int number;
-            if (!int.TryParse(value.Trim(), out number))
+            if (!int.TryParse(trimmed, out number))
             {
                 return null;
             }

@@ -100,7 +100,12 @@ public class GPLeaderBoard
     {
         List<KeyValuePair<string, long>> rows = new List<KeyValuePair<string, long>>(best);
         rows.Sort((a, b) => b.Value.CompareTo(a.Value));
-        return rows.ConvertAll(r => new GPScore(r.Key, r.Value, rows.IndexOf(r) + 1));
+        List<GPScore> ranked = new List<GPScore>();
+        for (int i = 0; i < rows.Count; i++)
+        {
+            ranked.Add(new GPScore(rows[i].Key, rows[i].Value, i + 1));
+        }
+        return ranked;
     }
 
     public List<GPScore> GetScoresList(GPBoardTimeSpan span, GPCollectionType collection)
