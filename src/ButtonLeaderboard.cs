@@ -65,9 +65,8 @@ public class ButtonLeaderboard : MonoBehaviour
 			playerGoogle.LoadImage();
 		}
 
-		// This reads playerGoogle.playerId, so the player must already be present when the board
-		// first appears.
-		if (gpLeaderBoard != null && !isLoadLeaderboard) 
+		// This reads playerGoogle.playerId, so it waits for the player as well as the board.
+		if (gpLeaderBoard != null && playerGoogle != null && !isLoadLeaderboard) 
 		{
 			
 			gpScoreGobal = gpLeaderBoard.GetScoreByPlayerId(playerGoogle.playerId, GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL);
@@ -121,10 +120,10 @@ public class ButtonLeaderboard : MonoBehaviour
 	{
 		UI2DSprite sp = playerDisplay.GetComponent<UI2DSprite>();
 
-		// The rect is fixed at 376x376 from the texture origin, so the icon texture must be at
+		// The rect is fixed at 96x96 from the texture origin, so the icon texture must be at
 		// least that size.
 		Sprite newSprite = Sprite.Create(playerGoogle.icon, new Rect(0, 0, 
-		                                                               376, 376), Vector2.zero);
+		                                                               96, 96), Vector2.zero);
 		sp.sprite2D = newSprite;
 	}
 
@@ -132,10 +131,10 @@ public class ButtonLeaderboard : MonoBehaviour
 	{
 		UI2DSprite sp = playerDisplay2.GetComponent<UI2DSprite>();
 		
-		// The rect is fixed at 96x96 from the texture origin, so the image texture must be at
-		// least that size.
+		// The rect is fixed at 376x376 from the texture origin, so the hi-res image texture must be
+		// at least that size.
 		Sprite newSprite = Sprite.Create(playerGoogle.image, new Rect(0, 0, 
-		                                                               96, 96), Vector2.zero);
+		                                                               376, 376), Vector2.zero);
 		sp.sprite2D = newSprite;
 	}
 }

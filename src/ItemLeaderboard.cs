@@ -62,18 +62,18 @@ public class ItemLeaderboard : MonoBehaviour
     
     void Update () 
 	{
-		// Polled until a texture has loaded; image is preferred over icon, cropped to 96 or 376
-		// pixels respectively.
+		// Polled until a texture has loaded; the hi-res image is preferred over the icon, cropped to
+		// 376 or 96 pixels respectively.
 		if (IS_START == true && isShowAvatarPlayer == false) 
 		{
 			if (GPPLAYER.image != null)
 			{
-				avatar_image.sprite2D = Sprite.Create(GPPLAYER.image, new Rect(0, 0, 96, 96), Vector2.zero);
+				avatar_image.sprite2D = Sprite.Create(GPPLAYER.image, new Rect(0, 0, 376, 376), Vector2.zero);
 				isShowAvatarPlayer = true;
 			}
 			else if (GPPLAYER.icon != null)
 			{
-				avatar_image.sprite2D = Sprite.Create(GPPLAYER.icon, new Rect(0, 0, 376, 376), Vector2.zero);
+				avatar_image.sprite2D = Sprite.Create(GPPLAYER.icon, new Rect(0, 0, 96, 96), Vector2.zero);
 				isShowAvatarPlayer = true;
 			}
 		}

@@ -35,12 +35,13 @@ public class Leaderboard : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Resets the stage flags so the next Update starts again from submit; the shared debug text is
-	/// also wiped. lstGPScore keeps its previous contents.
+	/// Resets the stage flags and the score list so the next Update starts again from submit; the
+	/// shared debug text is also wiped.
 	/// </summary>
 	public void Init()
 	{
 		SLDebug.STTEXT = string.Empty;
+		lstGPScore = null;
 		isUpdateScore = false;
 		isLoadedLeaderBoard = false;
 		IsShowedScore = false;
@@ -191,8 +192,8 @@ public class Leaderboard : MonoBehaviour
 			//Vị trí người chơi hiện tại
 			GPScore CurrentPlayerSCORE = GPLEADERBOARD.GetCurrentPlayerScore(GPBoardTimeSpan.ALL_TIME, isGlobal ? GPCollectionType.GLOBAL : GPCollectionType.FRIENDS);
 			// When the player ranks beyond the list, one extra row goes right below it, e.g. rank
-			// 37 with 10 rows is placed at index 10.
-			if (CurrentPlayerSCORE.rank > lstGPScore.Count) 
+			// 37 with 10 rows is placed at index 10. A player with no score gets no row.
+			if (CurrentPlayerSCORE != null && CurrentPlayerSCORE.rank > lstGPScore.Count) 
 			{
 				GameObject itemLeaderBoardCurrent = Instantiate(itemLeaderBoardPrefab) as GameObject;
 				itemLeaderBoardCurrent.transform.parent = this.transform;

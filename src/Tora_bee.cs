@@ -28,6 +28,7 @@ public class Player : MonoBehaviour {
 	bool is_box = true;
 	public BetterList<Skill> MY_SKILL = new BetterList<Skill>();
 	public GameObject skill_collider_magnet = null;
+	public GameObject skill_collider_magnet_skill = null;
 	public GameObject skill_effect_fly = null;
 	public GameObject skill_effect_shield = null;
 	public Object skill_effect_shield_object;
@@ -526,7 +527,7 @@ public class Player : MonoBehaviour {
 			// Only the last timer is kept in counting_end. Earlier timers keep running.
 			counting_end = call_end_skill(5f,Skill.MAGNET);
 			StartCoroutine(counting_end);
-			skill_collider_magnet = SkillManager.I.AddMagnetto(this.gameObject);
+			skill_collider_magnet_skill = SkillManager.I.AddMagnetto(this.gameObject);
 			break;
 		case Skill.FLY:
 			rigidbody2D.velocity = Vector2.zero;
@@ -605,8 +606,8 @@ public class Player : MonoBehaviour {
 						Die();
 						break;
 				case Skill.MAGNET:
-						if(skill_collider_magnet != null){
-							Destroy(skill_collider_magnet);
+						if(skill_collider_magnet_skill != null){
+							Destroy(skill_collider_magnet_skill);
 						}
 					break;
 				case Skill.SHIELD:
@@ -691,7 +692,7 @@ public class Player : MonoBehaviour {
 				SetSkill(Skill.MAGNET);
 				break;
 			case CoinType.FLY:
-				SetSkill(Skill.FLY);
+				SetSkill(Skill.FLY, 5f);
 				break;
 			case CoinType.SHIELD:
 				SetSkill(Skill.SHIELD);

@@ -135,21 +135,6 @@ public class GamePlayTests : GameTest
         Host.Run(0.6f);
         Assert.True(coin);
         Assert.Equal(3, GamePlay.COIN_BOUNS);
-        Feature(24, "Coin", RunnerAt.x + 0.1f, RunnerAt.y);
-        Host.Run(0.5f);
-        Assert.False(coin);
-        Assert.True(GamePlay.COIN_BOUNS >= 7);
-        Assert.Contains(Skill.MAGNET, Skills);
-        Host.Run(4.6f);
-        Assert.DoesNotContain(Skill.MAGNET, Skills);
-
-        Feature(8, "Coin", RunnerAt.x + 0.1f, RunnerAt.y);
-        Host.Run(0.1f);
-        Assert.True(Player.I.rigidbody2D.velocity.y > 0);
-        Assert.Equal(1, Player.I.rigidbody2D.gravityScale);
-        Assert.Empty(Skills);
-
-        Host.Run(2);
         Feature(16, "Coin", RunnerAt.x + 0.1f, RunnerAt.y);
         Host.Run(0.1f);
         Assert.Contains(Skill.SHIELD, Skills);
@@ -160,6 +145,25 @@ public class GamePlayTests : GameTest
         Assert.False(GamePlay.IS_END_GAME);
         Assert.Empty(Skills);
         Assert.Null(GameObject.Find("ShieldEffect(Clone)"));
+
+        Feature(24, "Coin", RunnerAt.x + 0.1f, RunnerAt.y);
+        Host.Run(0.5f);
+        Assert.False(coin);
+        Assert.True(GamePlay.COIN_BOUNS >= 7);
+        Assert.Contains(Skill.MAGNET, Skills);
+
+        Feature(8, "Coin", RunnerAt.x + 0.1f, RunnerAt.y);
+        Host.Run(0.1f);
+        Assert.Contains(Skill.FLY, Skills);
+        Assert.Equal(0, Player.I.rigidbody2D.gravityScale);
+        Host.Run(4.6f);
+        Assert.DoesNotContain(Skill.MAGNET, Skills);
+        Assert.Contains(Skill.FLY, Skills);
+        Assert.NotNull(GameObject.Find("Magnet(Clone)"));
+        Host.Run(0.5f);
+        Assert.DoesNotContain(Skill.FLY, Skills);
+        Assert.Equal(1, Player.I.rigidbody2D.gravityScale);
+        Assert.Null(GameObject.Find("Magnet(Clone)"));
     }
 
     [Fact]

@@ -180,6 +180,7 @@ public class MenuTests : GameTest
         Assert.Equal("Player", rows[10].avatar_lblUsername.text);
         Assert.True(rows[10].transform.localPosition.y < rows[9].transform.localPosition.y);
         Assert.Equal("crown_gold", rows[0].crownIcon.sprite2D.name);
+        Assert.Equal(376, rows[10].avatar_image.sprite2D.rect.width);
 
         Click("ManagerLeaderBoard", "FriendsLeaderboard");
         Host.Run(0.1f);
