@@ -15,7 +15,7 @@ public class ButtonLeaderboard : MonoBehaviour
 
 	GooglePlayerTemplate playerGoogle;
 	GPLeaderBoard gpLeaderBoard;
-	GPScore gpScoreGobal;
+	GPScore gpScoreGlobal;
 	GPScore gpScoreFriends;
 
 	public Texture2D playerTextureIcon;
@@ -23,7 +23,7 @@ public class ButtonLeaderboard : MonoBehaviour
 	/// <summary>
 	/// Frame counter, used only as the prefix of the debug text.
 	/// </summary>
-	float i = 1;
+	float frameCount = 1;
 
 	bool isLoadPlayer;
 	bool isLoadLeaderboard;
@@ -41,7 +41,7 @@ public class ButtonLeaderboard : MonoBehaviour
 
 	void Update()
 	{
-		i ++;
+		frameCount ++;
 		// Both are re-read every frame, and each later step waits until its value is non-null.
 		playerGoogle = SA_Singleton<GooglePlayManager>.instance.player;
 		gpLeaderBoard = SA_Singleton<GooglePlayManager>.instance.GetLeaderBoard(LEADERBOARD_ID);
@@ -55,7 +55,7 @@ public class ButtonLeaderboard : MonoBehaviour
 		// requests.
 		if (playerGoogle != null && !isLoadPlayer) 
 		{
-			SLDebug.STTEXT = i.ToString() +" Name: " + playerGoogle.name + "\nHas Icon Image: " + playerGoogle.hasIconImage 
+			SLDebug.STTEXT = frameCount.ToString() +" Name: " + playerGoogle.name + "\nHas Icon Image: " + playerGoogle.hasIconImage 
 							+ ". Has HiRes Image: " + playerGoogle.hasHiResImage + "----\nIcon Image Url: " + playerGoogle.iconImageUrl
 							+ ". Hires Image Url: " + playerGoogle.hiResImageUrl + "\n";
 
@@ -69,10 +69,10 @@ public class ButtonLeaderboard : MonoBehaviour
 		if (gpLeaderBoard != null && playerGoogle != null && !isLoadLeaderboard) 
 		{
 			
-			gpScoreGobal = gpLeaderBoard.GetScoreByPlayerId(playerGoogle.playerId, GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL);
+			gpScoreGlobal = gpLeaderBoard.GetScoreByPlayerId(playerGoogle.playerId, GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL);
 			gpScoreFriends = gpLeaderBoard.GetScoreByPlayerId(playerGoogle.playerId, GPBoardTimeSpan.ALL_TIME, GPCollectionType.FRIENDS);
 			isLoadLeaderboard = true;
-			SLDebug.STTEXT += ". Score Gobal " + gpScoreGobal.score + ". Score Friends " + gpScoreFriends.score + "----";
+			SLDebug.STTEXT += ". Score Gobal " + gpScoreGlobal.score + ". Score Friends " + gpScoreFriends.score + "----";
 		}
 
 		// The textures are copied from the player each frame above; each sprite is built once, on

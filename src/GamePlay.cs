@@ -28,7 +28,7 @@ public class GamePlay : MonoBehaviour
 
     public static int CURRENT_THEME = 0;
     public static int LENGTH_PASS = 0;
-    public static int COIN_BOUNS = 0;
+    public static int COIN_BONUS = 0;
 
     public static bool IS_USED_ITEM_ENDGAME = false;
     public static bool IS_PAUSE_GAME = false;
@@ -49,12 +49,12 @@ public class GamePlay : MonoBehaviour
     {
         GAME_TIME_SECOND = 0;
         LENGTH_PASS = 0;
-        COIN_BOUNS = 0;
+        COIN_BONUS = 0;
 
 
         StartCoroutine(counting_second());
-        StartCoroutine(counting_50milisecon());
-        StartCoroutine(counting_200milisecon());
+        StartCoroutine(counting_50millisecond());
+        StartCoroutine(counting_200millisecond());
         SoundManager.playBgRandom();
     }
 
@@ -122,11 +122,11 @@ public class GamePlay : MonoBehaviour
         StartCoroutine(counting_second());
     }
 
-    IEnumerator counting_200milisecon()
+    IEnumerator counting_200millisecond()
     {
         yield return new WaitForSeconds(0.21f);
         StartCoroutine(Map.I.CheckNeedToDestroyTileLarge());
-        StartCoroutine(counting_200milisecon());
+        StartCoroutine(counting_200millisecond());
         // A player more than 3 units behind the camera dies, but only after the first 2 seconds of
         // play.
         if (Player.I.transform.position.x + 3 < CAM.transform.position.x && GAME_TIME_SECOND > 2)
@@ -135,7 +135,7 @@ public class GamePlay : MonoBehaviour
         }
     }
 
-    IEnumerator counting_50milisecon()
+    IEnumerator counting_50millisecond()
     {
         yield return new WaitForSeconds(0.05f);
         // One displayed length unit equals 26.5 world units of camera travel.
@@ -143,9 +143,9 @@ public class GamePlay : MonoBehaviour
         if (!IS_END_GAME)
         {
             UI.I.LENGTH_PASS.text = "" + LENGTH_PASS;
-            UI.I.LB_COIN.text = "" + COIN_BOUNS;
+            UI.I.LB_COIN.text = "" + COIN_BONUS;
         }
-        StartCoroutine(counting_50milisecon());
+        StartCoroutine(counting_50millisecond());
     }
 
     /// <summary>

@@ -71,7 +71,7 @@ public class ItemGame : MonoBehaviour
 
     public bool canBuyAndPay()
     {
-        bool flag = false;
+        bool isPaid = false;
 
         switch (type)
         {
@@ -80,19 +80,19 @@ public class ItemGame : MonoBehaviour
                 if (StUserInfo.Coin >= price)
                 {
                     StUserInfo.Coin -= price;
-                    flag = true;
+                    isPaid = true;
                 }
                 break;
             case PriceType.Diamond:
                 if (StUserInfo.Diamond >= price)
                 {
                     StUserInfo.Diamond -= price;
-                    flag = true;
+                    isPaid = true;
                 }
                 break;
         }
 
-        return flag;
+        return isPaid;
     }
 
     public bool assignData(SimpleJSON.JSONNode jsonNode)

@@ -161,7 +161,7 @@ public class Map : MonoBehaviour
 
     private void Start()
     {
-        StartCoroutine(new_spectial_Item());
+        StartCoroutine(new_special_Item());
     }
 
     private void Update()
@@ -169,7 +169,7 @@ public class Map : MonoBehaviour
     }
 
 
-    IEnumerator new_spectial_Item()
+    IEnumerator new_special_Item()
     {
         // The wait shortens by one second per spawn, from 30 down to 20.
         yield return new WaitForSeconds(SPECIAL_ITEM_COUNTING);
@@ -181,7 +181,7 @@ public class Map : MonoBehaviour
         }
         // Picks 51 or 55 at random.
         SPECIAL_ITEM_INDEX = SPECIAL_ITEM[UnityEngine.Random.Range(0, SPECIAL_ITEM.Length)];
-        StartCoroutine(new_spectial_Item());
+        StartCoroutine(new_special_Item());
     }
 
     public void LoadNewMap(int index)

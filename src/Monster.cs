@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Monster : MonoBehaviour
 {
-	bool IS_LEFT_DIRECITION = true;
+	bool IS_LEFT_DIRECTION = true;
 	// Use this for initialization
 	void Start ()
 	{
@@ -30,8 +30,8 @@ public class Monster : MonoBehaviour
                 first_time = true;
                 return;
             }
-            IS_LEFT_DIRECITION = !IS_LEFT_DIRECITION;
-            if (IS_LEFT_DIRECITION)
+            IS_LEFT_DIRECTION = !IS_LEFT_DIRECTION;
+            if (IS_LEFT_DIRECTION)
             {
                 transform.localScale = Vector3.one;
             }

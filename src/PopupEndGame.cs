@@ -37,7 +37,7 @@ public class PopupEndGame : Singleton<PopupEndGame>
         if (StUserInfo.Diamond >= 20)
         {
             StUserInfo.Diamond -= 20;
-            Player.I.Resise(5f);
+            Player.I.Revive(5f);
             Hide();
         }
         else
@@ -46,12 +46,12 @@ public class PopupEndGame : Singleton<PopupEndGame>
             PopupWarning pop = PopupManager.Warning(null, "Note", text, 0.5f);
             if (pop != null)
             {
-                pop.onClickYes = onClickYesInsuffient;
+                pop.onClickYes = onClickYesInsufficient;
             }
         }
     }
 
-    public void onClickYesInsuffient()
+    public void onClickYesInsufficient()
     {
         Application.LoadLevel("DiamondShop");
     }

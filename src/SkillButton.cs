@@ -26,11 +26,11 @@ public class SkillButton : MonoBehaviour {
 			Player.I.SetSkill(Skill.FLY_DISTANCE, 400f);
 			break;
 		case ItemType.FinalRush:
-			Player.I.Revise_without_skill();
+			Player.I.Revive_without_skill();
 			Player.I.SetSkill(Skill.FLY_LAST, 400f);
 			break;
 		case ItemType.LifeRelay:
-			Player.I.Resise(5f);
+			Player.I.Revive(5f);
 			break;
 		}
 	}

@@ -23,7 +23,7 @@ public class Player : MonoBehaviour {
 	/// Only one collider field is filled, chosen by is_box. The other stays null and must not be
 	/// touched.
 	/// </summary>
-	CircleCollider2D CIRCELCOLLIDER = null;
+	CircleCollider2D CIRCLECOLLIDER = null;
 	BoxCollider2D BOXCOLLIDER = null;
 	bool is_box = true;
 	public BetterList<Skill> MY_SKILL = new BetterList<Skill>();
@@ -70,7 +70,7 @@ public class Player : MonoBehaviour {
 		V = 1f;
         
 		if (!is_box) {
-			CIRCELCOLLIDER = (CircleCollider2D)collider2D;
+			CIRCLECOLLIDER = (CircleCollider2D)collider2D;
 		} else {
 			BOXCOLLIDER = (BoxCollider2D)collider2D;
 		}
@@ -80,7 +80,7 @@ public class Player : MonoBehaviour {
 
 
 		
-		ChaneColliderToNormal();
+		ChangeColliderToNormal();
 	}
 
     public void LoadCharacter(int index)
@@ -159,7 +159,7 @@ public class Player : MonoBehaviour {
 		}
 		
 		if(MY_SKILL.size > 0){
-			FixedUpdateSkil();
+			FixedUpdateSkill();
 		}
 	}
 	
@@ -198,7 +198,7 @@ public class Player : MonoBehaviour {
 			STAGE = Stage.DOWN;
             ANIM.Play("Reset");
             ANIM.Play("Slide");
-			ChaneColliderToDown();
+			ChangeColliderToDown();
             SoundManager.playOneShot(SoundManager.Instance.r_landing);
         }else{
 			waiting_to_down = true;
@@ -216,7 +216,7 @@ public class Player : MonoBehaviour {
 			STAGE = Stage.RUN;
 			ANIM.Play("Reset");
 			ANIM.Play("Run");
-			ChaneColliderToNormal();
+			ChangeColliderToNormal();
 		}
 	}
 
@@ -230,7 +230,7 @@ public class Player : MonoBehaviour {
 		
 		// Restores the full collider first, so jumping out of a slide is not left with the small
 		// one.
-		ChaneColliderToNormal();
+		ChangeColliderToNormal();
 
 		if(STAGE == Stage.RUN || STAGE == Stage.DOWN){
 			STAGE = Stage.JUMUP1;
@@ -271,20 +271,20 @@ public class Player : MonoBehaviour {
         }
     }
 	
-	void ChaneColliderToNormal(){
+	void ChangeColliderToNormal(){
 		if (!is_box) {
-			CIRCELCOLLIDER.center = collider_pos_normal;
-			CIRCELCOLLIDER.radius = collider_size_normal;
+			CIRCLECOLLIDER.center = collider_pos_normal;
+			CIRCLECOLLIDER.radius = collider_size_normal;
 		} else {
 			BOXCOLLIDER.center = collider_pos_normal;
 			BOXCOLLIDER.size = collider_size_normal_box;
 		}
 	}
 	
-	void ChaneColliderToDown(){
+	void ChangeColliderToDown(){
 		if (!is_box) {
-			CIRCELCOLLIDER.center = collider_pos_down;
-			CIRCELCOLLIDER.radius = collider_size_down;
+			CIRCLECOLLIDER.center = collider_pos_down;
+			CIRCLECOLLIDER.radius = collider_size_down;
 		} else {
 			BOXCOLLIDER.center = collider_pos_down;
 			BOXCOLLIDER.size = collider_size_down_box;
@@ -348,7 +348,7 @@ public class Player : MonoBehaviour {
 					return;
 				}
 			}
-			HitAbrick(o);
+			HitABrick(o);
 			break;
 		case "thing":
 			foreach(Skill s in MY_SKILL){
@@ -429,21 +429,21 @@ public class Player : MonoBehaviour {
 		// If a continue item was already used this run, or SetEndGame finds none, the end popup
 		// shows at once. Otherwise continue buttons are shown and the flag stops a second offer.
 		if (GamePlay.IS_USED_ITEM_ENDGAME || !UI.I.SetEndGame()) {
-			PopupEndGame.EndGame (GamePlay.LENGTH_PASS, GamePlay.COIN_BOUNS);
+			PopupEndGame.EndGame (GamePlay.LENGTH_PASS, GamePlay.COIN_BONUS);
 		} else {
 			GamePlay.IS_USED_ITEM_ENDGAME = true;
 		}
 	}
 
 	public void ShowEndGame(){
-		PopupEndGame.EndGame(GamePlay.LENGTH_PASS,GamePlay.COIN_BOUNS);
+		PopupEndGame.EndGame(GamePlay.LENGTH_PASS,GamePlay.COIN_BONUS);
 	}
 
 	IEnumerator SetEndgameWhenHasItem(){
 		yield return new WaitForSeconds(3.5f);
 		UI.I.Reset();
 		if(GamePlay.IS_END_GAME){
-			PopupEndGame.EndGame(GamePlay.LENGTH_PASS,GamePlay.COIN_BOUNS);
+			PopupEndGame.EndGame(GamePlay.LENGTH_PASS,GamePlay.COIN_BONUS);
 		}
 	}
 
@@ -466,7 +466,7 @@ public class Player : MonoBehaviour {
 		}
 	}
 	
-	void HitAbrick(Collision2D o){
+	void HitABrick(Collision2D o){
 		// The brick margin is height/160, and the x window is 1.13 times that margin. A
 		// RATIO_FORCE above the default 0.7 also grants a boost.
 		float threshold = ((BoxCollider2D)o.gameObject.collider2D).size.y/ 160;
@@ -535,8 +535,8 @@ public class Player : MonoBehaviour {
 			skill_collider_magnet = SkillManager.I.AddMagnetto(this.gameObject);
 			counting_end = call_end_skill(param,Skill.FLY);
             StartCoroutine(counting_end);
-			tartget_fly_index = 0;
-			// Gravity is off during flight. The height is driven by FixedUpdateSkil and restored
+			target_fly_index = 0;
+			// Gravity is off during flight. The height is driven by FixedUpdateSkill and restored
 			// to 1 in EndSkill.
 			rigidbody2D.gravityScale = 0;
 			FlyCheckIndex();
@@ -547,7 +547,7 @@ public class Player : MonoBehaviour {
             rigidbody2D.velocity = Vector2.zero;
 			STAGE = Stage.JUMUP1;
 			skill_collider_magnet = SkillManager.I.AddMagnetto(this.gameObject);
-			tartget_fly_index = 0;
+			target_fly_index = 0;
 			rigidbody2D.gravityScale = 0;
 			FlyCheckIndex();
 			ANIM.Play("JumpUp");
@@ -556,14 +556,14 @@ public class Player : MonoBehaviour {
             rigidbody2D.velocity = Vector2.zero;
 			STAGE = Stage.JUMUP1;
 			skill_collider_magnet = SkillManager.I.AddMagnetto(this.gameObject);
-			tartget_fly_index = 0;
+			target_fly_index = 0;
 			rigidbody2D.gravityScale = 0;
 			FlyCheckIndex();
 			FLY_DISTANCE_TARGET = param + GamePlay.LENGTH_PASS;
 			ANIM.Play("JumpUp");
 			break;
 		case Skill.SHIELD:
-			skill_effect_shield = adeffect( skill_effect_shield_object);
+			skill_effect_shield = AddEffect( skill_effect_shield_object);
 			skill_effect_shield.transform.localPosition = new Vector3(-7,collider_pos_normal.y,-1f);
 			skill_effect_shield.transform.localScale = new Vector3(1.6f,1.6f,1f);
 			UI.I.ITEM_AVATAR[2].gameObject.SetActive(true);
@@ -623,7 +623,7 @@ public class Player : MonoBehaviour {
 	}
 	
 	int fly_F_Y_count = 20;
-	void FixedUpdateSkil(){
+	void FixedUpdateSkill(){
 		for(int i = 0; i < MY_SKILL.size;i++){
 			switch(MY_SKILL[i]){
 			case Skill.FLY_DISTANCE:
@@ -651,12 +651,12 @@ public class Player : MonoBehaviour {
 		}
 	}
 	
-	int tartget_fly_index = 0;
+	int target_fly_index = 0;
 	
 	/// <summary>
 	/// Spawns the object as a child of the runner, at the local origin with unit scale.
 	/// </summary>
-	public GameObject adeffect(Object ob){
+	public GameObject AddEffect(Object ob){
 			GameObject g = Instantiate(ob) as GameObject;
 			g.transform.parent = transform;
 			g.transform.localScale =  Vector3.one;
@@ -676,7 +676,7 @@ public class Player : MonoBehaviour {
 	/// </summary>
 	public void GetCoin(Coin coin){
 		if(coin.VALUE > 0){
-			GamePlay.COIN_BOUNS += coin.VALUE;
+			GamePlay.COIN_BONUS += coin.VALUE;
 			if(coin.VALUE == 1){
 				SoundManager.playOneShot(SoundManager.Instance.r_get_star_01);
 			}else if(coin.VALUE == 2){
@@ -707,10 +707,10 @@ public class Player : MonoBehaviour {
 	/// </summary>
 	void FlyCheckIndex(){
 		fly_F_Y_count = 0;
-		fly_target = SkillManager.I.fly_pos[tartget_fly_index];
-		tartget_fly_index++;
-		if(tartget_fly_index == 2){
-			tartget_fly_index = 0;
+		fly_target = SkillManager.I.fly_pos[target_fly_index];
+		target_fly_index++;
+		if(target_fly_index == 2){
+			target_fly_index = 0;
 		}
 		fly_DY = fly_target.transform.position.y - transform.position.y;
 	}
@@ -720,7 +720,7 @@ public class Player : MonoBehaviour {
 	/// Brings the runner back to the target x at local y -6 with no velocity, then restarts the
 	/// game. MAGNET is left running.
 	/// </summary>
-	public void Revise_without_skill () {
+	public void Revive_without_skill () {
 		EndSkill(Skill.SHIELD);
 		EndSkill(Skill.FLY_DISTANCE);
 		EndSkill(Skill.FLY);
@@ -732,8 +732,8 @@ public class Player : MonoBehaviour {
 		GamePlay.IS_END_GAME = false;
 	}
 	
-	public void Resise(float time = 5){
-		Revise_without_skill();
+	public void Revive(float time = 5){
+		Revive_without_skill();
 		SetSkill(Skill.FLY,time);
 	}
 	

@@ -5,7 +5,7 @@ using System.Collections;
 public class UI : MonoBehaviour {
 
 	public static UI I = null;
-	public static int NUM_MAX_ITEN = 5;
+	public static int NUM_MAX_ITEM = 5;
 
 
 	public UILabel LENGTH_PASS;
@@ -121,12 +121,12 @@ public class UI : MonoBehaviour {
 			}
 		}
 		if(button != null){
-			button.onTimeOut += Showendgame;
+			button.onTimeOut += ShowEndGame;
 		}
 		return isHaveItemEndgame;
 	}
 
-    public void Showendgame(){
+    public void ShowEndGame(){
 		Player.I.ShowEndGame();
 	}
 
@@ -157,11 +157,11 @@ public class UI : MonoBehaviour {
 			Player.I.SetSkill(Skill.FLY_DISTANCE, 400f);
 			break;
 		case ItemType.FinalRush:
-			Player.I.Revise_without_skill();
+			Player.I.Revive_without_skill();
 			Player.I.SetSkill(Skill.FLY_LAST, 400f);
 			break;
 		case ItemType.LifeRelay:
-			Player.I.Resise(5f);
+			Player.I.Revive(5f);
 			break;
 		}
     }

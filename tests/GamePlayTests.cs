@@ -88,8 +88,8 @@ public class GamePlayTests : GameTest
         Assert.InRange(GamePlay.V, 1.93f, 1.94f);
         Assert.InRange(int.Parse(Text("lblLength")), GamePlay.LENGTH_PASS - 2, GamePlay.LENGTH_PASS);
         Assert.True(GamePlay.LENGTH_PASS > 150);
-        Assert.True(GamePlay.COIN_BOUNS > 20);
-        Assert.InRange(int.Parse(Text("lblBonus")), GamePlay.COIN_BOUNS - 8, GamePlay.COIN_BOUNS);
+        Assert.True(GamePlay.COIN_BONUS > 20);
+        Assert.InRange(int.Parse(Text("lblBonus")), GamePlay.COIN_BONUS - 8, GamePlay.COIN_BONUS);
         Assert.Equal(7, map.childCount);
         Assert.DoesNotContain(Enumerable.Range(0, 7), i => map.GetChild(i).name == "Tile0(Clone)");
     }
@@ -127,14 +127,14 @@ public class GamePlayTests : GameTest
     public void CoinsAddTheirValueAndPowerUpCoinsGiveTheirSkill()
     {
         StartRun();
-        Assert.Equal(3, GamePlay.COIN_BOUNS);
+        Assert.Equal(3, GamePlay.COIN_BONUS);
 
         GameObject coin = Object.Instantiate(Resources.Load("GamePlay/Coin4")) as GameObject;
         coin.transform.parent = Map.I.transform;
         coin.transform.position = RunnerAt + new Vector3(0.5f, 1.5f, 0);
         Host.Run(0.6f);
         Assert.True(coin);
-        Assert.Equal(3, GamePlay.COIN_BOUNS);
+        Assert.Equal(3, GamePlay.COIN_BONUS);
         Feature(16, "Coin", RunnerAt.x + 0.1f, RunnerAt.y);
         Host.Run(0.1f);
         Assert.Contains(Skill.SHIELD, Skills);
@@ -149,7 +149,7 @@ public class GamePlayTests : GameTest
         Feature(24, "Coin", RunnerAt.x + 0.1f, RunnerAt.y);
         Host.Run(0.5f);
         Assert.False(coin);
-        Assert.True(GamePlay.COIN_BOUNS >= 7);
+        Assert.True(GamePlay.COIN_BONUS >= 7);
         Assert.Contains(Skill.MAGNET, Skills);
 
         Feature(8, "Coin", RunnerAt.x + 0.1f, RunnerAt.y);
