@@ -19,16 +19,16 @@ public class ButtonItemHolder : Singleton<ButtonItemHolder>
 		}
 		if (buttonItemObj != null) {
 			GameObject obj = UnityEngine.Object.Instantiate (buttonItemObj) as GameObject;
-			obj.transform.parent = Singleton<ButtonItemHolder>.Instance.transform;
+			obj.transform.parent = Instance.transform;
 			obj.transform.localScale = new Vector3 (1, 1, 1);
 			obj.transform.localEulerAngles = Vector3.zero;
 			obj.transform.localPosition = Vector3.zero;
 			// Reposition runs before the new button's sprite is set; it only changes the layout.
-			Singleton<ButtonItemHolder>.Instance.grid.Reposition ();
+			Instance.grid.Reposition ();
 			ButtonItem btn = obj.GetComponent<ButtonItem> ();
 			btn.setSprite (type);
-			btn.onClickUse += Singleton<ButtonItemHolder>.Instance.onClickOneItem;
-			Singleton<ButtonItemHolder>.Instance.buttonItems.Add (btn);
+			btn.onClickUse += Instance.onClickOneItem;
+			Instance.buttonItems.Add (btn);
 			return btn;
 		}
 		return null;

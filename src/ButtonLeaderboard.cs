@@ -35,7 +35,7 @@ public class ButtonLeaderboard : MonoBehaviour
 	{
 		if (GooglePlayConnection.state != GPConnectionState.STATE_CONNECTED) 
 		{
-			SA_Singleton<GooglePlayConnection>.instance.connect();
+			GooglePlayConnection.instance.connect();
 		}
 	}
 
@@ -43,8 +43,8 @@ public class ButtonLeaderboard : MonoBehaviour
 	{
 		frameCount ++;
 		// Both are re-read every frame, and each later step waits until its value is non-null.
-		playerGoogle = SA_Singleton<GooglePlayManager>.instance.player;
-		gpLeaderBoard = SA_Singleton<GooglePlayManager>.instance.GetLeaderBoard(LEADERBOARD_ID);
+		playerGoogle = GooglePlayManager.instance.player;
+		gpLeaderBoard = GooglePlayManager.instance.GetLeaderBoard(LEADERBOARD_ID);
 		if (playerGoogle != null) 
 		{
 			playerTextureIcon = playerGoogle.icon;
@@ -100,8 +100,8 @@ public class ButtonLeaderboard : MonoBehaviour
 	public void LeaderBoardClick()
 	{
 		// The stored turbo best is submitted first, then the native leaderboard UI opens.
-		SA_Singleton<GooglePlayManager>.instance.submitScoreById(LEADERBOARD_ID, StUserInfo.BestScoreTurbo);
-        SA_Singleton<GooglePlayManager>.instance.showLeaderBoardById(LEADERBOARD_ID);
+		GooglePlayManager.instance.submitScoreById(LEADERBOARD_ID, StUserInfo.BestScoreTurbo);
+        GooglePlayManager.instance.showLeaderBoardById(LEADERBOARD_ID);
     }
 
 	public void showPlayer()

@@ -16,12 +16,12 @@ public class ButtonPlay : MonoBehaviour {
 
 		// The ad manager is initialised only once, but a banner is created on every Start and its
 		// id is kept in PathData.
-		if(!SA_Singleton<UM_AdManager>.instance.IsInited)
+		if(!UM_AdManager.instance.IsInited)
 		{
-			SA_Singleton<UM_AdManager>.instance.Init();
+			UM_AdManager.instance.Init();
 		}
 		
-		PathData.adIdBanner = SA_Singleton<UM_AdManager>.instance.CreateAdBanner(TextAnchor.LowerCenter);
+		PathData.adIdBanner = UM_AdManager.instance.CreateAdBanner(TextAnchor.LowerCenter);
     }
 
     public void onClickClassic()

@@ -4,8 +4,8 @@ public class DiamondShop : MonoBehaviour {
 
     void Start()
     {
-        SA_Singleton<UM_InAppPurchaseManager>.instance.Init();
-        SA_Singleton<UM_InAppPurchaseManager>.instance.addEventListener("on_purchase_flow_finished", OnPurchaseFinished);
+        UM_InAppPurchaseManager.instance.Init();
+        UM_InAppPurchaseManager.instance.addEventListener("on_purchase_flow_finished", OnPurchaseFinished);
     }
 
     void OnPurchaseFinished(CEvent e)
@@ -45,7 +45,7 @@ public class DiamondShop : MonoBehaviour {
             if (diamond > 0)
             {
                 StUserInfo.Diamond += diamond;
-                Singleton<DiamondBar>.Instance.reloadData();
+                DiamondBar.Instance.reloadData();
                 PopupManager.Alert(string.Format("You just buy {0} Diamonds.",diamond));
             }
         }

@@ -25,7 +25,7 @@ public class EndGame : Singleton<EndGame>
 			
 			time_ads = Time.time;
 			//add admod
-			SA_Singleton<UM_AdManager>.instance.StartInterstitialAd();
+			UM_AdManager.instance.StartInterstitialAd();
 			
 		}
 

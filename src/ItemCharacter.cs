@@ -95,8 +95,8 @@ public class ItemCharacter : MonoBehaviour
     #region reload number
     public void reloadNumber()
     {
-        Singleton<CoinBar>.Instance.reloadData();
-        Singleton<DiamondBar>.Instance.reloadData();
+        CoinBar.Instance.reloadData();
+        DiamondBar.Instance.reloadData();
     }
     #endregion
 
@@ -122,7 +122,7 @@ public class ItemCharacter : MonoBehaviour
 
     public void setRealSelected()
     {
-        Singleton<CharacterShop>.Instance.unSelectedAll(characterType);
+        CharacterShop.Instance.unSelectedAll(characterType);
         setSelected(true);
         StUserCharacters.CharacterSelected = characterType;
     }

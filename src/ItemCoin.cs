@@ -18,8 +18,8 @@ public class ItemCoin : MonoBehaviour
         {
             StUserInfo.Coin += numCoin;
             StUserInfo.Diamond -= price;
-            Singleton<CoinBar>.Instance.reloadData();
-            Singleton<DiamondBar>.Instance.reloadData();
+            CoinBar.Instance.reloadData();
+            DiamondBar.Instance.reloadData();
             PopupManager.Alert(string.Format("You spent {0} Diamonds on {1} Coins", price, StUtil.convertString(numCoin)));
         }
         else

@@ -7,6 +7,6 @@ public class ItemDiamond : MonoBehaviour {
 
     public void onClickBuy()
     {
-        SA_Singleton<UM_InAppPurchaseManager>.instance.Purchase(string.Format("mivonex.animerun.diamond{0}",numDiamond));
+        UM_InAppPurchaseManager.instance.Purchase(string.Format("mivonex.animerun.diamond{0}",numDiamond));
     }
 }

@@ -46,8 +46,8 @@ public class ItemGame : MonoBehaviour
             lblNumItem.text = data.num.ToString();
         }
 
-        Singleton<CoinBar>.Instance.reloadData();
-        Singleton<DiamondBar>.Instance.reloadData();
+        CoinBar.Instance.reloadData();
+        DiamondBar.Instance.reloadData();
     }
     #region yes no popup buy items
     public void onClickYes()

@@ -60,7 +60,7 @@ public class Leaderboard : MonoBehaviour
 		SLDebug.STTEXT += "\n1 Call Connect";
 		if (GooglePlayConnection.state != GPConnectionState.STATE_CONNECTED) 
 		{
-			SA_Singleton<GooglePlayConnection>.instance.connect();
+			GooglePlayConnection.instance.connect();
 			SLDebug.STTEXT += "\n2 Done Connect";
 		}
 	}
@@ -76,16 +76,16 @@ public class Leaderboard : MonoBehaviour
             if (GooglePlayConnection.CheckState())
             {
                 // A negative best score is submitted as 0.
-                SA_Singleton<GooglePlayManager>.instance.submitScoreById(LEADERBOARD_ID, StUserInfo.BestScoreTurbo > 0 ? StUserInfo.BestScoreTurbo : 0);
-                SA_Singleton<GooglePlayManager>.instance.loadConnectedPlayers();
+                GooglePlayManager.instance.submitScoreById(LEADERBOARD_ID, StUserInfo.BestScoreTurbo > 0 ? StUserInfo.BestScoreTurbo : 0);
+                GooglePlayManager.instance.loadConnectedPlayers();
                 if (isGlobal)
                 {
                     // Requests the top 10 for this view's collection.
-                    SA_Singleton<GooglePlayManager>.instance.loadTopScores(LEADERBOARD_ID, GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL, 10);
+                    GooglePlayManager.instance.loadTopScores(LEADERBOARD_ID, GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL, 10);
                 }
                 else
                 {
-                    SA_Singleton<GooglePlayManager>.instance.loadTopScores(LEADERBOARD_ID, GPBoardTimeSpan.ALL_TIME, GPCollectionType.FRIENDS, 10);
+                    GooglePlayManager.instance.loadTopScores(LEADERBOARD_ID, GPBoardTimeSpan.ALL_TIME, GPCollectionType.FRIENDS, 10);
                 }
 
                 isUpdateScore = true;
@@ -97,8 +97,8 @@ public class Leaderboard : MonoBehaviour
 			if (!isLoadedLeaderBoard) 
 			{
 				// Repeated every frame until the dictionary has at least one board.
-				SA_Singleton<GooglePlayManager>.instance.loadLeaderBoards();
-				lstGPLeaderBoard = SA_Singleton<GooglePlayManager>.instance.leaderBoards;
+				GooglePlayManager.instance.loadLeaderBoards();
+				lstGPLeaderBoard = GooglePlayManager.instance.leaderBoards;
 				if (lstGPLeaderBoard != null && lstGPLeaderBoard.Count > 0) 
 				{
 					isLoadedLeaderBoard = true;
@@ -172,7 +172,7 @@ public class Leaderboard : MonoBehaviour
                 SLDebug.STTEXT += "\n7 " + item.rank + " : " + item.score + " : " + StUserInfo.BestScoreTurbo + " : " + StUserInfo.BestScoreClassic;
 
 				// A row whose player is unknown is still placed but left unfilled.
-				GooglePlayerTemplate PLAYER = SA_Singleton<GooglePlayManager>.instance.GetPlayerById(item.playerId);
+				GooglePlayerTemplate PLAYER = GooglePlayManager.instance.GetPlayerById(item.playerId);
 				
 				GameObject itemLeaderBoard = Instantiate(itemLeaderBoardPrefab) as GameObject;
 				itemLeaderBoard.transform.parent = this.transform;
@@ -200,7 +200,7 @@ public class Leaderboard : MonoBehaviour
 				itemLeaderBoardCurrent.transform.localPosition = new Vector3(xStart, yStart - lstGPScore.Count * deltaY,0);
 				itemLeaderBoardCurrent.transform.localScale = Vector3.one;
 				ItemLeaderboard currentItem = itemLeaderBoardCurrent.GetComponent<ItemLeaderboard>();
-				currentItem.ShowItem(SA_Singleton<GooglePlayManager>.instance.player, CurrentPlayerSCORE);
+				currentItem.ShowItem(GooglePlayManager.instance.player, CurrentPlayerSCORE);
 				
 				lstItem.Add(itemLeaderBoardCurrent);
 			}

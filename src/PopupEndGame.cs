@@ -7,7 +7,7 @@ public class PopupEndGame : Singleton<PopupEndGame>
 
     public static void EndGame(int distance,int bonus)
     {
-        NGUITools.SetActive(Singleton<PopupEndGame>.Instance.contentObj, true);
+        NGUITools.SetActive(Instance.contentObj, true);
         GameInfo.Instance.distance = distance;
         GameInfo.Instance.bonus = bonus;
         Debug.Log(GameInfo.Instance.distance);
@@ -15,7 +15,7 @@ public class PopupEndGame : Singleton<PopupEndGame>
 
     public static void Hide()
     {
-        NGUITools.SetActive(Singleton<PopupEndGame>.Instance.contentObj, false);
+        NGUITools.SetActive(Instance.contentObj, false);
     }
 
     public void onClickRestart()

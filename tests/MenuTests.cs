@@ -106,7 +106,7 @@ public class MenuTests : GameTest
         Assert.Equal("Giao dịch chưa hoàn tất.", PopupText("PopupWarning"));
         Click("PopupWarning", "onClickBtnYes");
 
-        SA_Singleton<UM_InAppPurchaseManager>.instance.TestAnswersPaid = true;
+        UM_InAppPurchaseManager.instance.TestAnswersPaid = true;
         Click("ItemDiamond190", "onClickBuy");
         Assert.Equal(190, StUserInfo.Diamond);
         Assert.Equal("190", Text("lblDiamond"));
@@ -167,7 +167,7 @@ public class MenuTests : GameTest
         StUserInfo.BestScoreTurbo = 500;
         for (int i = 1; i <= 11; i++)
         {
-            SA_Singleton<GooglePlayManager>.instance.PostScore("LEADERBOARD_ID_PLACEHOLDER_2", "p" + i, "Rival " + i, 1000 * i);
+            GooglePlayManager.instance.PostScore("LEADERBOARD_ID_PLACEHOLDER_2", "p" + i, "Rival " + i, 1000 * i);
         }
         Load("StartGame");
         Host.Run(0.1f);
@@ -192,7 +192,7 @@ public class MenuTests : GameTest
         Assert.Equal("Player", Text("lblPlayerName"));
         Assert.Equal("500", Text("lblPlayerScore"));
         Click("ButtonLeaderboard", "LeaderBoardClick");
-        GPLeaderBoard board = SA_Singleton<GooglePlayManager>.instance.GetLeaderBoard("LEADERBOARD_ID_PLACEHOLDER");
+        GPLeaderBoard board = GooglePlayManager.instance.GetLeaderBoard("LEADERBOARD_ID_PLACEHOLDER");
         Assert.Equal(500, board.GetScoreByPlayerId("local_player", GPBoardTimeSpan.ALL_TIME, GPCollectionType.GLOBAL).score);
     }
 
