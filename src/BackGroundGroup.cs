@@ -9,7 +9,7 @@ public class BackGroundGroup : MonoBehaviour
 	public float DISTANCE = 0;
 	public float V_RATIO = 0.5f;
 
-	private Vector3 myV = new Vector3(0,0);
+	private Vector3 myV = Vector3.zero;
 
 	// Use this for initialization
 	void Awake ()

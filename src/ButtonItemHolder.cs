@@ -20,7 +20,7 @@ public class ButtonItemHolder : Singleton<ButtonItemHolder>
 		if (buttonItemObj != null) {
 			GameObject obj = UnityEngine.Object.Instantiate (buttonItemObj) as GameObject;
 			obj.transform.parent = Instance.transform;
-			obj.transform.localScale = new Vector3 (1, 1, 1);
+			obj.transform.localScale = Vector3.one;
 			obj.transform.localEulerAngles = Vector3.zero;
 			obj.transform.localPosition = Vector3.zero;
 			// Reposition runs before the new button's sprite is set; it only changes the layout.

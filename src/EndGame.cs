@@ -35,7 +35,7 @@ public class EndGame : Singleton<EndGame>
 		int bonus = GameInfo.getBonus ();
 
 		// One coin per 10 distance, truncated: distance 57 gives 5 coins.
-		int coin = (int)(distance / 10);
+		int coin = distance / 10;
 		if (StUserInfo.BestScoreTurbo < curScore) {
 			StUserInfo.BestScoreTurbo = curScore;
 		}

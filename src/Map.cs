@@ -191,8 +191,7 @@ public class Map : MonoBehaviour
         this.MAPNEW_ARRAY = new BetterList<MellaDexTileInfo>();
 
 
-        UnityEngine.Object result = Resources.Load("MapTile/MapData/" + index);
-        TextAsset textContent = result as TextAsset;
+        TextAsset textContent = Resources.Load("MapTile/MapData/" + index) as TextAsset;
         // Map data is one tile per line: prefab index, tab, gap. Lines with fewer than two fields
         // are skipped; a non-integer field throws.
         string[] arrOneLines = textContent.text.Split('\n');

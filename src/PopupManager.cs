@@ -97,7 +97,7 @@ public class PopupManager : MonoBehaviour
     {
         e.dispatcher.removeEventListener("complete", OnAskingBackMapDetail);
 
-        switch ((MNDialogResult)(int)e.data)
+        switch ((MNDialogResult)e.data)
         {
             case MNDialogResult.YES:
                 Application.LoadLevel("StartGame");
@@ -112,7 +112,7 @@ public class PopupManager : MonoBehaviour
         if (isAsking)
         {
             e.dispatcher.removeEventListener("complete", OnAskingExitClose);
-            switch ((MNDialogResult)(int)e.data)
+            switch ((MNDialogResult)e.data)
             {
                 case MNDialogResult.YES:
                     Application.Quit();
@@ -127,7 +127,7 @@ public class PopupManager : MonoBehaviour
     private void OnRatePopUpClose(CEvent e)
     {
         e.dispatcher.removeEventListener("complete", OnRatePopUpClose); 
-        switch ((MNDialogResult)(int)e.data)
+        switch ((MNDialogResult)e.data)
         {
             case MNDialogResult.RATED:
                 StUtil.ClickRate(this);
@@ -176,7 +176,7 @@ public class PopupManager : MonoBehaviour
                     go.transform.parent = obj.transform;
                 }
 
-                go.transform.localScale = new Vector3(1, 1, 1);
+                go.transform.localScale = Vector3.one;
                 go.transform.localEulerAngles = Vector3.zero;
                 go.transform.localPosition = new Vector3(pos.x, pos.y, posZPopup);
                 PopupYesNo mPopupYesNo = go.GetComponent<PopupYesNo>();
@@ -216,7 +216,7 @@ public class PopupManager : MonoBehaviour
                 go.transform.parent = obj.transform;
             }
 
-            go.transform.localScale = new Vector3(1, 1, 1);
+            go.transform.localScale = Vector3.one;
             go.transform.localEulerAngles = Vector3.zero;
             go.transform.localPosition = new Vector3(0, 0, posZPopup);
             PopupAlert mPopupAlert = go.GetComponent<PopupAlert>();

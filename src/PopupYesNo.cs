@@ -21,14 +21,12 @@ public class PopupYesNo : MonoBehaviour
 
     public void MoveIn()
     {
-        Vector3 vec = new Vector3(1, 1, 1);
-        iTween.ScaleTo(UIObj, vec, 0.3f);
+        iTween.ScaleTo(UIObj, Vector3.one, 0.3f);
     }
 
     public void MoveOut()
     {
-        Vector3 vec = new Vector3(0, 0, 0);
-        iTween.ScaleTo(UIObj, vec, 0.3f);
+        iTween.ScaleTo(UIObj, Vector3.zero, 0.3f);
     }
 
     public void hidePopup()

@@ -103,7 +103,7 @@ public class Player : MonoBehaviour {
 		// Once the game has ended, the runner is pinned to the death spot so physics cannot drift
 		// it.
 		if (GamePlay.IS_END_GAME) {
-			rigidbody2D.velocity = new Vector2(0,0);
+			rigidbody2D.velocity = Vector2.zero;
 			transform.position = die_pos;
 			return;
 		}

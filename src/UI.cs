@@ -136,12 +136,11 @@ public class UI : MonoBehaviour {
 		}
 		list_buttons.Clear();
 	}
-	ButtonItem t = null;
 	/// <summary>
 	/// Lists the button so Reset removes it; a click on it uses its own item.
 	/// </summary>
 	public ButtonItem AddButton(ItemType item){
-		t = ButtonItemHolder.CreateButton(item);
+		ButtonItem t = ButtonItemHolder.CreateButton(item);
 		list_buttons.Add(t.gameObject);
 		t.onClickUse += delegate { CLick(item); };
 		return t;

@@ -34,7 +34,7 @@ public class MobileNativeDialog : EventDispatcher
         open = null;
         if (dialog != null)
         {
-            dialog.dispatch("complete", (int)result);
+            dialog.dispatch("complete", result);
         }
     }
 }
